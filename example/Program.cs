@@ -14,11 +14,12 @@ while ((line = Console.ReadLine()) != null)
 	int count = 1;
 	Vector2 point = new Vector2();
 	KeyCode key = default;
-	bool read = word.Length > 0 && (word.Length < 4 || word[0] == "touch" && word.Length == 4) && word[0] switch
+	bool read = (word.Length > 0 ? word[0] : "") switch
 	{
-		"click" or "touch" => word.Length >= 3 && float.TryParse(word[1], out point.x) && float.TryParse(word[2], out point.y)
+		"click" => word.Length == 3 && float.TryParse(word[1], out point.x) && float.TryParse(word[2], out point.y),
+		"touch" => word.Length is 3 or 4 && float.TryParse(word[1], out point.x) && float.TryParse(word[2], out point.y)
 			&& (word.Length == 3 || int.TryParse(word[3], out count)),
-		"key" => word.Length >= 2 && Enum.TryParse(word[1], out key) && (word.Length == 2 || int.TryParse(word[2], out count)),
+		"key" => word.Length is 2 or 3 && Enum.TryParse(word[1], out key) && (word.Length == 2 || int.TryParse(word[2], out count)),
 		"wait" => word.Length == 2 && int.TryParse(word[1], out count),
 		_ => false,
 	};
