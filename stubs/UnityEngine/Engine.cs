@@ -48,8 +48,7 @@ namespace UnityEngine
 			drawn.Clear();
 			Send("OnGUI");
 			click = null;
-			objects.RemoveAll(doomed.Contains);
-			doomed.Clear();
+			RemoveDoomed();
 			if (levelToLoad != null)
 				Load();
 		}
@@ -76,14 +75,19 @@ namespace UnityEngine
 			string name = levelToLoad;
 			levelToLoad = null;
 			objects.Where(o => !o.kept).ToList().ForEach(Object.Destroy);
-			objects.RemoveAll(doomed.Contains);
-			doomed.Clear();
+			RemoveDoomed();
 			touching.Clear();
 			Application.loadedLevelName = name;
 			if (scenes.TryGetValue(name, out Action build))
 				build();
 			foreach (MonoBehaviour b in Behaviours(b => b.gameObject.kept))
 				Call(b, "OnLevelWasLoaded", 0);
+		}
+
+		static void RemoveDoomed()
+		{
+			objects.RemoveAll(doomed.Contains);
+			doomed.Clear();
 		}
 
 		static List<MonoBehaviour> Behaviours(Func<MonoBehaviour, bool> which) =>
