@@ -44,8 +44,7 @@ public class JoypadButton : MonoBehaviour {
   
   //search for the screen touch
   void GetPosition() {
-      // Only a touch that begins inside the rect takes the button, and fingerID keeps the last
-      // touch seen.
+      // Only a touch that begins inside the rect takes the button, and fingerID keeps that touch.
       foreach(Touch touch in Input.touches) {
           fingerID = touch.fingerId;
           // The finger ID is also used as a GetTouch index, so IDs outside 0 to touchCount minus 1
@@ -61,6 +60,7 @@ public class JoypadButton : MonoBehaviour {
 				  guiButtonTexture.texture = texture;
                   guiButtonTexture.color = activeColor;
                   gotPosition = true;
+                  break;
               }
           }
       }

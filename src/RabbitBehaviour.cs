@@ -266,7 +266,7 @@ public class RabbitBehaviour : MonoBehaviour
 		}
 		
 		// we can only jump whilst grounded
-		if (!jumping)
+		if (controller.isGrounded)
 		{
 			if ((jumpButton.clicked || Input.GetKeyDown(KeyCode.UpArrow)))
 			{

@@ -156,6 +156,16 @@ public class LevelTests : GameTest
 		Assert.True(Rabbit.transform.position.y > 0);
 		Finger(new Vector2(rect.x + 10, rect.y + 10), TouchPhase.Ended);
 		Assert.False(jump.clicked);
+
+		// A second finger enumerated after the button's finger neither takes nor releases it.
+		Vector2 inside = new Vector2(rect.x + 10, rect.y + 10), outside = new Vector2(rect.x - 10, rect.y + 10);
+		Engine.touches = new[] { new Touch { position = inside, phase = TouchPhase.Began }, new Touch { fingerId = 1, position = outside, phase = TouchPhase.Began } };
+		Frames(1);
+		Engine.touches = new[] { new Touch { position = inside, phase = TouchPhase.Stationary }, new Touch { fingerId = 1, position = outside, phase = TouchPhase.Ended } };
+		Frames(1);
+		Assert.True(jump.clicked);
+		Finger(inside, TouchPhase.Ended);
+		Assert.False(jump.clicked);
 	}
 
 	[Fact]
